@@ -36,9 +36,9 @@ namespace TheThreeDragons
             BrickView brickView = new BrickView(this, active);
             Image image;
             if (opened)
-                image = Image.FromFile("Images\\" + Picture, true);
+                image = Image.FromFile(System.IO.Path.Combine("Images", Picture), true);
             else
-                image = Image.FromFile("Images\\closed.png", true);
+                image = Image.FromFile(System.IO.Path.Combine("Images", "closed.png"), true);
 
             brickView.Image = image;
             brickView.Name = ID.ToString();

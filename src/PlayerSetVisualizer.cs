@@ -143,9 +143,9 @@ namespace TheThreeDragons
                             // Images are loaded from a folder relative to the working directory on
                             // every toggle. A missing file throws FileNotFoundException.
                             if (opened)
-                                b.Image = Image.FromFile("Images\\" + b.Brick.Picture, true);
+                                b.Image = Image.FromFile(System.IO.Path.Combine("Images", b.Brick.Picture), true);
                             else
-                                b.Image = Image.FromFile("Images\\closed.png", true);
+                                b.Image = Image.FromFile(System.IO.Path.Combine("Images", "closed.png"), true);
                         }
                     }));
                 else
@@ -155,9 +155,9 @@ namespace TheThreeDragons
                     foreach (BrickView b in gameBrickViews)
                     {
                         if (opened)
-                            b.Image = Image.FromFile("Images\\" + b.Brick.Picture, true);
+                            b.Image = Image.FromFile(System.IO.Path.Combine("Images", b.Brick.Picture), true);
                         else
-                            b.Image = Image.FromFile("Images\\closed.png", true);
+                            b.Image = Image.FromFile(System.IO.Path.Combine("Images", "closed.png"), true);
                     }
                 }
             }
@@ -247,7 +247,7 @@ namespace TheThreeDragons
                         // An empty wind clears the badge. Any other value must match a file name
                         // under Images\Winds.
                         if (wind != "")
-                            userPanel.BackgroundImage = Image.FromFile("Images\\Winds\\" + wind + ".gif");
+                            userPanel.BackgroundImage = Image.FromFile(System.IO.Path.Combine("Images", "Winds", wind + ".gif"));
                         else
                             userPanel.BackgroundImage = null;
                     }));
@@ -255,7 +255,7 @@ namespace TheThreeDragons
                 {
                     wind = value;
                     if (wind != "")
-                        userPanel.BackgroundImage = Image.FromFile("Images\\Winds\\" + wind + ".gif");
+                        userPanel.BackgroundImage = Image.FromFile(System.IO.Path.Combine("Images", "Winds", wind + ".gif"));
                     else
                         userPanel.BackgroundImage = null;
                 }

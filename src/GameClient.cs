@@ -37,6 +37,8 @@ namespace TheThreeDragons
 		private bool joined = false;
 
         private static int eventCnt = 0;
+        // The window events are subscribed once and reach the newest client, also after a re-join.
+        private static GameClient current;
 
         /* GameClient(_ip, _port, _nick)
          * Конструктор
@@ -59,13 +61,14 @@ namespace TheThreeDragons
             Connect();
             // Делегати, които предават действия на сървъра
             // eventCnt променливата е static, иначе те биха се дублирали
+            current = this;
             if (eventCnt == 0) {
-            	formManager.ActiveBrick.ActiveBrickAction += new ActiveBrickVisualizer.ActiveBrickActionHandler(ActiveBrickAction);
-            	formManager.MyBricks.SelectBrick += new PlayerSetVisualizer.SelectBrickHandler(PlayerSetAction);
-            	formManager.Scores.RequireRoundsCount += new ScoreForm.RequireRoundsCountHandler(RequireRoundsCountAction);
-            	formManager.Scores.SelectRound += new ScoreForm.SelectRoundHandler(SelectRoundAction);
-            	formManager.Scores.StartNextRound += new ScoreForm.StartNextRoundHandler(StartNextRoundAction);
-            	formManager.ChowsForm.ChowSelected += new ChowSelector.ChowSelectedHandler(ChowSelectedAction);
+            	formManager.ActiveBrick.ActiveBrickAction += (action, brick, name) => current.ActiveBrickAction(action, brick, name);
+            	formManager.MyBricks.SelectBrick += brick => current.PlayerSetAction(brick);
+            	formManager.Scores.RequireRoundsCount += () => current.RequireRoundsCountAction();
+            	formManager.Scores.SelectRound += round => current.SelectRoundAction(round);
+            	formManager.Scores.StartNextRound += () => current.StartNextRoundAction();
+            	formManager.ChowsForm.ChowSelected += bricks => current.ChowSelectedAction(bricks);
             	eventCnt++;
             }
         }

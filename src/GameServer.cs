@@ -265,7 +265,8 @@ namespace TheThreeDragons
                                     SendToAll(ServerMessages.PlayerTurn + Separator.Normal + game.getRound().CurrentPlayer);
                                     SendToAll(ServerMessages.WallCount + Separator.Normal + game.getRound().Wall.Bricks.Count);                                    
                                 }
-                                else
+                                // After an empty wall has ended the round nobody draws, so no turn is sent.
+                                else if (game.FinishedRounds < game.CurrentRound)
                                 {
                                     String playerbrick = game.getRound().GetPlayerSet(game.getRound().CurrentPlayer).GameBricks.Bricks[game.getRound().GetPlayerSet(game.getRound().CurrentPlayer).GameBricks.Bricks.Count - 1].ToString();
                                     SendToAll(ServerMessages.PlayerTurn + Separator.Normal + game.getRound().CurrentPlayer + Separator.Normal + playerbrick);
@@ -345,16 +346,14 @@ namespace TheThreeDragons
             }
 
 
+            // Every connection is read, so that a fifth player's join gets PlayerNumberExceed.
             private void init()
             {
-                if (clients.Count < 4)
-                {
-                    SR = new StreamReader(client.GetStream());
-                    SW = new StreamWriter(client.GetStream());
+                SR = new StreamReader(client.GetStream());
+                SW = new StreamWriter(client.GetStream());
 
-                    runThread = new Thread(new ThreadStart(this.run));
-                    runThread.Start();
-                }
+                runThread = new Thread(new ThreadStart(this.run));
+                runThread.Start();
             }
             private void JoinPlayer(string name)
             {

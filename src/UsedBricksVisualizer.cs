@@ -122,6 +122,7 @@ namespace TheThreeDragons
         /// </summary>
         private void showUsedButton_Click(object sender, EventArgs e)
         {            
+            usedForm.Controls.Clear();
             foreach(Brick brick in bricks)
                 PlaceBrick(usedForm, brick, 14, 10);
             usedForm.Show();

@@ -237,10 +237,13 @@ namespace TheThreeDragons
                         } else if (parsedCmd[0] == ServerMessages.DuplicateLogin) {
                             // Бива съобщен на клиента, за това че този ник е зает
                             formManager.JoinMessage(ServerMessages.DuplicateLogin);
+                            // A refused client closes its connection, so that it can join again.
+                            Disconnect();
 
                         } else if (parsedCmd[0] == ServerMessages.PlayerNumberExceed) {
                             // Казваме на клиент че има твърде много клиенти и няма да може да играе
                             formManager.JoinMessage(ServerMessages.PlayerNumberExceed);
+                            Disconnect();
 
                         } else if (parsedCmd[0] == ServerMessages.ServerShutDown) {
                             // Индикация за изключване на сървъра

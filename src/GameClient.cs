@@ -605,10 +605,12 @@ namespace TheThreeDragons
             // Cleared first so the reader loop stops at its next check. acceptData is only set by
             // Join, so this needs a prior Join.
             joined = false;
-        	acceptData.Abort();
+            // The connection is closed before the abort, which ends this method at once when the
+            // reader thread disconnects itself.
             client.Close();
             streamReader.Close();
             streamWriter.Close();
+        	acceptData.Abort();
         }
 
         /* Send(message)

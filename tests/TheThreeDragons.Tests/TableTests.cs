@@ -49,6 +49,8 @@ namespace TheThreeDragons.Tests
             AddBot("Bob");
             Join("Bob");
             Table.Wait(() => Table.Status == ServerMessages.DuplicateLogin, "a taken nickname is refused");
+            TcpClient refused = Table.Field<TcpClient>(form.client, "client");
+            Table.Wait(() => refused.Client == null || !refused.Client.Connected, "the refused client closes its connection");
             Join("Ann");
             Table.Wait(() => Table.Joined.SequenceEqual(new[] { "Bob", "Ann" }), "Ann joins");
             AddBot("Cid");

@@ -58,10 +58,7 @@ namespace TheThreeDragons {
 			Brick brick = bricks[0];
 			if (type == SimpleCombinationType.Pair) {
 				if (brick is DragonBrick) return 2;
-				int score = 0;
-				if (brick is WindBrick && ((WindBrick)brick).Direction == playerWind) score += 2;
-				if (brick is WindBrick && ((WindBrick)brick).Direction == roundWind) score += 2;
-				return score;
+				return 2 * WindMatches(roundWind, playerWind, brick);
 			}
 			if (type != SimpleCombinationType.Pung && type != SimpleCombinationType.Kong) return 0;
 			int points = state == CombinationState.Concealed ? 4 : 2;
@@ -78,10 +75,16 @@ namespace TheThreeDragons {
 			if (type != SimpleCombinationType.Pung && type != SimpleCombinationType.Kong) return 0;
 			Brick brick = bricks[0];
 			if (brick is DragonBrick) return 1;
-			int doubles = 0;
-			if (brick is WindBrick && ((WindBrick)brick).Direction == playerWind) doubles++;
-			if (brick is WindBrick && ((WindBrick)brick).Direction == roundWind) doubles++;
-			return doubles;
+			return WindMatches(roundWind, playerWind, brick);
+		}
+
+		/// <summary>
+		/// How many of the player's own wind and the round wind a wind tile is: 0, 1 or 2.
+		/// </summary>
+		private static int WindMatches(string roundWind, string playerWind, Brick brick) {
+			if (!(brick is WindBrick)) return 0;
+			string direction = ((WindBrick)brick).Direction;
+			return (direction == playerWind ? 1 : 0) + (direction == roundWind ? 1 : 0);
 		}
 
 		/// <summary>

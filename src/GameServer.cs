@@ -193,10 +193,10 @@ namespace TheThreeDragons
                         //Process the commands
                         if (parsedCmd[0].Equals(ClientMessages.JoinPlayer))
                         {
-
+                            int joined = clients.Count;
                             JoinPlayer(parsedCmd[1]);
 
-                            if (clients.Count == 4)
+                            if (joined == 3 && clients.Count == 4)
                             {
                                 game = new Game(clients.Keys.ToList<String>(), rounds);
                                 Console.WriteLine(ServerMessages.GameStart);

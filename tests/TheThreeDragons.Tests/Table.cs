@@ -152,23 +152,23 @@ namespace TheThreeDragons.Tests
         }
 
         /// <summary>
-        /// Waits for the next line from the server with that command word and returns its fields.
+        /// Waits for the next line from the server with one of those command words and returns its fields.
         /// </summary>
-        public string[] Next(string command)
+        public string[] Next(params string[] commands)
         {
             string[] found = null;
             Table.Wait(() =>
             {
                 lock (lines)
                     for (int i = seen; i < lines.Count; i++)
-                        if (lines[i][0] == command)
+                        if (commands.Contains(lines[i][0]))
                         {
                             seen = i + 1;
                             found = lines[i];
                             return true;
                         }
                 return false;
-            }, Name + " waits for " + command);
+            }, Name + " waits for " + string.Join(" or ", commands));
             return found;
         }
 

@@ -64,8 +64,12 @@ namespace TheThreeDragons.Tests
             Assert.StartsWith("No server at 127.0.0.1:" + port, Table.Status);
             Host();
             foreach (string name in new[] { "Bob", "Cid", "Dan", "Eve" }) AddBot(name);
+            Bot eve = bots[3];
+            eve.Next(ServerMessages.GameStart);
             Join("Ann");
             Table.Wait(() => Table.Status == ServerMessages.PlayerNumberExceed, "a fifth player is refused");
+            eve.Send(ClientMessages.GetFinishedRoundsCount);
+            Assert.Equal(ServerMessages.FinishedRoundsCount, eve.Next(ServerMessages.GameStart, ServerMessages.FinishedRoundsCount)[0]);
         }
 
         [Fact]
@@ -196,6 +200,9 @@ namespace TheThreeDragons.Tests
             List<List<Brick>> chows = Table.Ui(() => chooser.Chows);
             Assert.True(chows.Count >= 2);
             Assert.All(chows, chow => Assert.Equal(tile.ID, chow[0].ID));
+            Assert.False(Table.Ui(() => chooser.ControlBox));
+            Table.Ui(() => chooser.Close());
+            Assert.True(Table.Ui(() => chooser.Visible));
             Table.Click(Table.Ui(() => chooser.Controls.OfType<Button>().First()));
             Assert.False(Table.Ui(() => chooser.Visible));
 

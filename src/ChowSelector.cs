@@ -54,12 +54,11 @@ namespace TheThreeDragons
         }
 
         /// <summary>
-        /// Closing is cancelled and the form hidden, so FormManager can show the same window again.
+        /// Closing is cancelled: the window stays until a chow is taken, since the server waits for the pick.
         /// </summary>
         private void ChowSelector_FormClosing(object sender, FormClosingEventArgs e)
         {
             e.Cancel = true;
-            this.Hide();
         }
     }
 }

@@ -45,8 +45,9 @@ namespace TheThreeDragons
         private Brick Brick {
             get { return brick; }
             set {
+                // The old view goes first, so that its removal does not reset the new brick.
+                PlaceBrick(value);
                 brick = value;
-                PlaceBrick(brick);
             }
         }
 
@@ -81,13 +82,14 @@ namespace TheThreeDragons
 
         /// <summary>
         /// Acts only when a view is present. The click handler is detached before the view is
-        /// dropped, then the brick and player are reset.
+        /// disposed with its picture, then the brick and player are reset.
         /// </summary>
         public void RemoveBrick()
         {
             if (Controls.Count > 0)
             {
                 (Controls[0] as BrickView).BrickClick -= new BrickView.BrickClickHandler(BrickClick);
+                Controls[0].Dispose();
                 Controls.Clear();
                 brick = null;
                 player = "";

@@ -37,6 +37,16 @@ namespace TheThreeDragons
             set { active = value; }
         }
 
+        /// <summary>
+        /// The picture was loaded from its file for this view alone, so it is released with the view.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            Image image = Image;
+            base.Dispose(disposing);
+            if (disposing && image != null) image.Dispose();
+        }
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);

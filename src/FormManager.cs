@@ -144,19 +144,18 @@ namespace TheThreeDragons {
 		}
 
 		/// <summary>
-		/// A disposed window is replaced by a new instance for this call only; the stored field
-		/// still holds the disposed one.
+		/// A disposed window is replaced by a new instance, which is stored for the later calls.
 		/// </summary>
 		public void Show(string formName) {
 			Form form = new Form();
 			if (formName == "WindForm") {
-				form = windForm; if (form.IsDisposed) form = new WindForm(mainForm);
+				form = windForm; if (form.IsDisposed) form = windForm = new WindForm(mainForm);
 			} else if (formName == "StartForm") {
-				form = startForm; if (form.IsDisposed) form = new StartForm(mainForm);
+				form = startForm; if (form.IsDisposed) form = startForm = new StartForm(mainForm);
 			} else if (formName == "ScoreForm") {
-				form = scoreForm; if (form.IsDisposed) form = new ScoreForm();
+				form = scoreForm; if (form.IsDisposed) form = scoreForm = new ScoreForm();
 			} else if (formName == "ChowSelector") {
-				form = chowSelector; if (form.IsDisposed) form = new ChowSelector();
+				form = chowSelector; if (form.IsDisposed) form = chowSelector = new ChowSelector();
 			}
 			// An already visible window is focused rather than shown again.
 			if (!form.Visible)
@@ -180,8 +179,7 @@ namespace TheThreeDragons {
 					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, b);
 					i++;
 				}
-				// Score-table names are refreshed only on the Invoke path; a direct call leaves
-				// scoreForm.Players unchanged.
+				// The score table's tabs take the seats' names.
 				List<string> names = new List<string>();
 				foreach (PlayerSetVisualizer psv in mainForm.Sets) {
 					names.Add(psv.Player);
@@ -196,7 +194,11 @@ namespace TheThreeDragons {
 					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, b);
 					i++;
 				}
-
+				List<string> names = new List<string>();
+				foreach (PlayerSetVisualizer psv in mainForm.Sets) {
+					names.Add(psv.Player);
+				}
+				scoreForm.Players = names;
 			}
 		}
 

@@ -141,7 +141,9 @@ namespace TheThreeDragons
                         foreach (BrickView b in gameBrickViews)
                         {
                             // Images are loaded from a folder relative to the working directory on
-                            // every toggle. A missing file throws FileNotFoundException.
+                            // every toggle, and the one replaced is released. A missing file throws
+                            // FileNotFoundException.
+                            b.Image.Dispose();
                             if (opened)
                                 b.Image = Image.FromFile(System.IO.Path.Combine("Images", b.Brick.Picture), true);
                             else
@@ -154,6 +156,7 @@ namespace TheThreeDragons
                     List<BrickView> gameBrickViews = GetGameBrickViews();
                     foreach (BrickView b in gameBrickViews)
                     {
+                        b.Image.Dispose();
                         if (opened)
                             b.Image = Image.FromFile(System.IO.Path.Combine("Images", b.Brick.Picture), true);
                         else
@@ -385,6 +388,7 @@ namespace TheThreeDragons
             // directly, since the views are already gone.
             active = false; opened = false; IsPlayed = false;
             FirstRow = new List<Brick>(); SecondRow = new List<Brick>();
+            forwardButton.Visible = false; backwardButton.Visible = false;
         }
 
         ///<summary>Добавить в конец списка открытых фишек</summary>
@@ -460,6 +464,9 @@ namespace TheThreeDragons
         private void DrawTop()
         {
             int currentX = x_z;
+            // The row starts again at the left margin, so no scroll button is left over from the
+            // last row; the forward one comes back below when the new row overflows.
+            forwardButton.Visible = false; backwardButton.Visible = false;
             if (SecondRow != null)
                 if (SecondRow.Count > 0)
                 {

@@ -58,9 +58,9 @@ namespace TheThreeDragons
                 int start = pos + 1 - cols * rows;
 
                 // Assumes the panel's controls are in the same order as the bricks, so the oldest
-                // present one is at index 0.
+                // present one is at index 0. Disposing a view also takes it out of the panel.
                 for (int i = 0; i < start; i++)                
-                    if(_picture.Controls[bricks[i].ID.ToString()] != null) _picture.Controls.RemoveAt(0);                
+                    if(_picture.Controls[bricks[i].ID.ToString()] != null) _picture.Controls[0].Dispose();                
                 
                 int j = 0;
                 // Shifts the kept views into slots from 0 up, and adds a view when a slot has

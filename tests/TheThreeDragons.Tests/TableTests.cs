@@ -148,6 +148,11 @@ namespace TheThreeDragons.Tests
             Assert.True(Table.Ui(() => menu.Visible));
             Assert.Equal(new[] { "Chow", "Pung", "Kong", "Mahjong", "", "Ignore" }, Table.Ui(() => menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
             Table.Ui(() => menu.Close());
+
+            // A tile shown over another takes the slot.
+            Brick other = GameSetup.B("1 of Dot");
+            Table.Ui(() => form.ActiveBrick.AddBrick(other.ToString(), "Bob"));
+            Assert.Equal(other.ID, Table.Ui(() => form.ActiveBrick.getBrick()).ID);
         }
 
         [Fact]
@@ -298,7 +303,15 @@ namespace TheThreeDragons.Tests
             Table.Click(back);
             Assert.Equal(x, Table.Ui(() => Table.Views(seat, true)[0].Location.X));
             Assert.False(Table.Ui(() => back.Visible));
+
+            // An open row emptied by new data or by clearing leaves no scroll button to click.
+            Table.Click(forward);
+            Table.Ui(() => seat.SetData(GameSetup.Hand("1 of Dot"), new List<Brick>(), "Zed", WindDirection.East));
+            Assert.False(Table.Ui(() => forward.Visible || back.Visible));
+            Table.Ui(() => seat.SetData(GameSetup.Hand("1 of Dot"), open, "Zed", WindDirection.East));
+            Table.Click(forward);
             Table.Ui(() => seat.Clear());
+            Assert.False(Table.Ui(() => forward.Visible || back.Visible));
         }
     }
 }

@@ -21,6 +21,8 @@ namespace TheThreeDragons
         static int rounds;
 
         static int gatherCounter = 0;
+        // The players who asked for the next round, each counted once.
+        static HashSet<string> gathered = new HashSet<string>();
 
         static RollController roll = null;
         static bool online = false;
@@ -87,8 +89,9 @@ namespace TheThreeDragons
 
         public void Stop()
         {
-            SendToAll(ServerMessages.ServerShutDown);
+            // Cleared first, so that the clients' closing after the shutdown is not taken for leaving.
             GameServer.online = false;
+            SendToAll(ServerMessages.ServerShutDown);
             server.Stop();
             List<String> client_keys = clients.Keys.ToList<String>();
             foreach (String name in client_keys)
@@ -120,6 +123,7 @@ namespace TheThreeDragons
         private void StartRound()
         {
             gatherCounter = 0;
+            gathered.Clear();
             game.StartRound();
 
             SendToAll(ServerMessages.RoundStart + Separator.Normal + game.CurrentRound + Separator.Normal + game.getRound().Wind);
@@ -169,8 +173,10 @@ namespace TheThreeDragons
                 init();
             }
 
+            // A command that fails is printed and skipped; a connection that ends stops the reading.
             private void run()
             {
+                while (true)
                 try
                 {
                     String incomingCmd = "";
@@ -179,6 +185,7 @@ namespace TheThreeDragons
                     {
                         //Read client's command
                         incomingCmd = SR.ReadLine();
+                        if (incomingCmd == null) { Drop(); return; }
 
                         //Parse the commands
                         st = new StringTokenizer(incomingCmd, Separator.Normal);
@@ -193,14 +200,18 @@ namespace TheThreeDragons
                         //Process the commands
                         if (parsedCmd[0].Equals(ClientMessages.JoinPlayer))
                         {
-                            int joined = clients.Count;
-                            JoinPlayer(parsedCmd[1]);
-
-                            if (joined == 3 && clients.Count == 4)
+                            // One join at a time, so that two at once can't both take a seat.
+                            lock (clients)
                             {
-                                game = new Game(clients.Keys.ToList<String>(), rounds);
-                                Console.WriteLine(ServerMessages.GameStart);
-                                SendToAll(ServerMessages.GameStart);
+                                int joined = clients.Count;
+                                JoinPlayer(parsedCmd[1]);
+
+                                if (joined == 3 && clients.Count == 4)
+                                {
+                                    game = new Game(clients.Keys.ToList<String>(), rounds);
+                                    Console.WriteLine(ServerMessages.GameStart);
+                                    SendToAll(ServerMessages.GameStart);
+                                }
                             }
                         }
                         else if (parsedCmd[0].Equals(ClientMessages.Disconnect))
@@ -293,8 +304,10 @@ namespace TheThreeDragons
                                     SendToAll(ServerMessages.WallCount + Separator.Normal + game.getRound().Wall.Bricks.Count);
                                 }
                                 else
+                                {
                                     SendToAll(ServerMessages.PlayerTurn + Separator.Normal + game.getRound().CurrentPlayer);
-                                SendToAll(ServerMessages.WallCount + Separator.Normal + game.getRound().Wall.Bricks.Count);
+                                    SendToAll(ServerMessages.WallCount + Separator.Normal + game.getRound().Wall.Bricks.Count);
+                                }
                             }
                         }
                         else if (parsedCmd[0].Equals(ClientMessages.GetFinishedRoundsCount))
@@ -316,7 +329,7 @@ namespace TheThreeDragons
                         {
                             if (game.CurrentRound < game.RoundsTotal)
                             {
-                                if (game.CurrentRound == game.FinishedRounds)
+                                if (game.CurrentRound == game.FinishedRounds && gathered.Add(parsedCmd[1]))
                                     gatherCounter++;
 
                                 if(gatherCounter == 4)
@@ -328,10 +341,20 @@ namespace TheThreeDragons
                         }
                     }
                 }
+                catch (IOException) { Drop(); return; }
                 catch (Exception ex)
                 {
                     Console.WriteLine("Crap has occured!!!\n" + ex.StackTrace);
                 }                
+            }
+
+            // A connection that ends without a disconnect command leaves the game as one; one that
+            // never joined, or that the server's stop is closing, is only closed.
+            private void Drop()
+            {
+                string name = clients.FirstOrDefault(c => c.Value == this).Key;
+                if (online && name != null) DisconnectPlayer(name);
+                else client.Close();
             }
 
 
@@ -390,7 +413,8 @@ namespace TheThreeDragons
             private void DisconnectPlayer(string name)
             {
                 
-                if (clients.ContainsKey(name))
+                // Only a player's own connection can take that player out.
+                if (clients.ContainsKey(name) && clients[name] == this)
                 {
                     if (clients.ContainsKey(name))
                         clients.Remove(name);
@@ -404,12 +428,14 @@ namespace TheThreeDragons
             public void Close()
             {
                 roll.Clear();
-                try { runThread.Abort(); }
-                catch { Console.WriteLine("Notification: Threads has been aborted"); }
-
+                // The connection is closed before the abort, which ends this method at once on the
+                // reader's own thread.
                 SW.Close();
                 SR.Close();
                 client.Close();
+
+                try { runThread.Abort(); }
+                catch { Console.WriteLine("Notification: Threads has been aborted"); }
             }
         }
     }

@@ -31,13 +31,14 @@ namespace TheThreeDragons
         }
 
         /// <summary>
-        /// Draws a distinct number from 0 to 99 for the caller, up to four rolls. The dictionary is
+        /// Draws a distinct number from 0 to 99 for the caller, once each, up to four rolls; the
+        /// winds are handed out once, at the fourth. The dictionary is
         /// sorted by roll, so the lowest roll gets East. For example, rolls 12, 40, 57 and 88 give
         /// East, South, West and North.
         /// </summary>
         public void Roll(string name)
         {
-            if (getRollCount() < 4)
+            if (getRollCount() < 4 && !rolls.ContainsValue(name))
             {
                 Random ran = new Random();
                 int randNum;
@@ -49,7 +50,7 @@ namespace TheThreeDragons
                 rolls.Add(randNum, name);
             }
 
-            if (getRollCount() == 4)
+            if (getRollCount() == 4 && PlayerWind.Count == 0)
             {
                 string[] temp = rolls.Values.ToArray<string>();
                 PlayerWind.Add(temp[0], WindDirection.East);
@@ -108,13 +109,13 @@ namespace TheThreeDragons
         }
 
         /// <summary>
-        /// Maps a wind to 1 to 4, or to -1 while no winds are assigned.
+        /// Maps a wind to 1 to 4, or to -1 for a name with no wind assigned.
         /// </summary>
         public int getPlayerSequence(string name)
         {
             int result = -1;
             if(PlayerWind == null) return result;
-            if(PlayerWind.Count == 0) return result;
+            if(!PlayerWind.ContainsKey(name)) return result;
             switch (PlayerWind[name])
             {
                 case "East":

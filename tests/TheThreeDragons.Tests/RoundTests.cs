@@ -57,6 +57,8 @@ namespace TheThreeDragons.Tests
             Assert.Equal(11, round.GetPlayerSet("Cid").GameBricks.Bricks.Count);
             Assert.Equal(3, round.GetPlayerSet("Cid").OpenCombinations[0].Bricks.Count);
             Assert.Null(round.ActiveBrick.Brick);
+            // A name with no seat comes after nobody.
+            Assert.Null(RollController.getInstance().getPlayerSequence("Eve", Names));
         }
 
         [Fact]

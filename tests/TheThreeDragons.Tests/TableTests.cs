@@ -63,8 +63,15 @@ namespace TheThreeDragons.Tests
             Join("Ann");
             Assert.StartsWith("No server at 127.0.0.1:" + port, Table.Status);
             Host();
-            foreach (string name in new[] { "Bob", "Cid", "Dan", "Eve" }) AddBot(name);
-            Bot eve = bots[3];
+            // Joins that come at once take the four seats and no more.
+            foreach (string name in new[] { "Bob", "Cid", "Dan", "Eve", "Fay", "Gus", "Hal", "Ida" }) bots.Add(new Bot(port, name));
+            System.Threading.Barrier together = new System.Threading.Barrier(bots.Count);
+            List<System.Threading.Thread> joins = bots.Select(b => new System.Threading.Thread(() => { together.SignalAndWait(); b.Send(ClientMessages.JoinPlayer, b.Name); })).ToList();
+            joins.ForEach(t => t.Start());
+            joins.ForEach(t => t.Join());
+            List<Bot> seated = bots.Where(b => b.Next(ServerMessages.PlayerList, ServerMessages.PlayerNumberExceed)[0] == ServerMessages.PlayerList).ToList();
+            Assert.Equal(4, seated.Count);
+            Bot eve = seated[3];
             eve.Next(ServerMessages.GameStart);
             Join("Ann");
             Table.Wait(() => Table.Status == ServerMessages.PlayerNumberExceed, "a fifth player is refused");
@@ -80,11 +87,19 @@ namespace TheThreeDragons.Tests
             Table.Wait(() => Table.Joined.Contains("Ann"), "Ann joins");
             Bot bob = AddBot("Bob");
             Bot cid = AddBot("Cid");
-            cid.Send(ClientMessages.Disconnect, "Cid");
-            Table.Wait(() => Table.Status == "Cid left the game" && !Table.Joined.Contains("Cid"), "Cid leaves");
+            // A short command is skipped, and a disconnect naming another player takes nobody out.
+            bob.Send(ClientMessages.SetActiveBrick);
+            bob.Send(ClientMessages.Disconnect, "Cid");
+            bob.Send(ClientMessages.Disconnect, "Bob");
+            bob.Next(ServerMessages.DisconnectSuccessful);
+            Table.Wait(() => Table.Status == "Bob left the game" && !Table.Joined.Contains("Bob"), "Bob leaves");
+            Assert.Contains("Cid", Table.Joined);
+            // A player whose connection drops leaves as well.
+            AddBot("Dan").Dispose();
+            Table.Wait(() => Table.Status == "Dan left the game" && !Table.Joined.Contains("Dan"), "Dan's connection drops");
 
             Table.Click(Table.Find<Button>(Table.Start, "stopButton"));
-            Assert.Equal(ServerMessages.ServerShutDown, bob.Next(ServerMessages.ServerShutDown)[0]);
+            Assert.Equal(ServerMessages.ServerShutDown, cid.Next(ServerMessages.ServerShutDown)[0]);
             Table.Wait(() => Table.Status == "Server offline" && Table.Joined.Count == 0, "Ann sees the server go");
         }
 
@@ -98,10 +113,17 @@ namespace TheThreeDragons.Tests
             Button roll = Table.Field<Button>(Table.Wind, "roll_button");
             Table.Click(roll);
             Assert.False(Table.Ui(() => roll.Enabled));
+            // A second roll of a player's counts for nothing.
+            System.Threading.Thread.Sleep(200);
+            bots[0].Send(ClientMessages.Roll, bots[0].Name);
             RollOneByOne();
 
             string[] done = bots[0].Next(ServerMessages.RollDone);
             DateTime rolled = DateTime.Now;
+            // Nor does one after the four: the roller's commands are still read.
+            bots[1].Send(ClientMessages.Roll, bots[1].Name);
+            bots[1].Send(ClientMessages.GetFinishedRoundsCount);
+            bots[1].Next(ServerMessages.FinishedRoundsCount);
             ListView winds = Table.Field<ListView>(Table.Wind, "Wind_listView");
             Table.Wait(() => Table.Ui(() => winds.Items.Count) == 4, "the winds are shown");
             int ann = Array.IndexOf(done, "Ann");

@@ -208,6 +208,9 @@ namespace TheThreeDragons
                         // runs between messages. The first field of a line is the command and the
                         // rest are its arguments.
                         sc = streamReader.ReadLine(); // прочитаме ред, който би трябвало да е съобщение
+                        // A connection that the server closed gives no more lines: it is taken as
+                        // the server's shutdown, which disconnects and so ends this loop.
+                        if (sc == null && joined) sc = ServerMessages.ServerShutDown;
                         st = new StringTokenizer(sc, Separator.Normal); // парсваме
                         parsedCmd = new List<string>();
                         while (st.HasMoreTokens()) {
@@ -427,10 +430,10 @@ namespace TheThreeDragons
 					if (row.Count >= 5) {
 						if (!(row[4].Equals(Separator.OpenBricks)))
 							openedBricks = ParseBricks(row[4]);
-						// A sixth field, when present, replaces the opened bricks read from the
-						// fifth.
+						// A sixth field, when present and not the marker, replaces the opened bricks
+						// read from the fifth.
 						if (row.Count == 6) {
-							if (!(row[5].Equals(Separator.PlayerSet)))
+							if (!(row[5].Equals(Separator.OpenBricks)))
 								openedBricks = ParseBricks(row[5]);
 						}
 

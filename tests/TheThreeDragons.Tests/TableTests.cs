@@ -101,6 +101,20 @@ namespace TheThreeDragons.Tests
             Table.Click(Table.Find<Button>(Table.Start, "stopButton"));
             Assert.Equal(ServerMessages.ServerShutDown, cid.Next(ServerMessages.ServerShutDown)[0]);
             Table.Wait(() => Table.Status == "Server offline" && Table.Joined.Count == 0, "Ann sees the server go");
+
+            // A server that closes the connection without a word is gone too: Ann's reading ends.
+            TcpListener quiet = new TcpListener(IPAddress.Loopback, port);
+            quiet.Start();
+            Join("Ann");
+            using (TcpClient c = quiet.AcceptTcpClient())
+            {
+                new System.IO.StreamReader(c.GetStream()).ReadLine();
+                byte[] list = System.Text.Encoding.ASCII.GetBytes(ServerMessages.PlayerList + "\n");
+                c.GetStream().Write(list, 0, list.Length);
+            }
+            quiet.Stop();
+            System.Threading.Thread reader = Table.Field<System.Threading.Thread>(form.client, "acceptData");
+            Table.Wait(() => !reader.IsAlive && Table.Ui(() => Table.Find<TextBox>(Table.Start, "nickBox").Enabled), "Ann's client sees the server go");
         }
 
         [Fact]

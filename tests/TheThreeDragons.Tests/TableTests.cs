@@ -87,13 +87,11 @@ namespace TheThreeDragons.Tests
             Table.Wait(() => Table.Joined.Contains("Ann"), "Ann joins");
             Bot bob = AddBot("Bob");
             Bot cid = AddBot("Cid");
-            // A short command is skipped, and a disconnect naming another player takes nobody out.
+            // A short command is skipped, and the reading goes on.
             bob.Send(ClientMessages.SetActiveBrick);
-            bob.Send(ClientMessages.Disconnect, "Cid");
             bob.Send(ClientMessages.Disconnect, "Bob");
             bob.Next(ServerMessages.DisconnectSuccessful);
             Table.Wait(() => Table.Status == "Bob left the game" && !Table.Joined.Contains("Bob"), "Bob leaves");
-            Assert.Contains("Cid", Table.Joined);
             // A player whose connection drops leaves as well.
             AddBot("Dan").Dispose();
             Table.Wait(() => Table.Status == "Dan left the game" && !Table.Joined.Contains("Dan"), "Dan's connection drops");

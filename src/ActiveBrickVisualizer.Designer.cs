@@ -33,10 +33,10 @@ namespace TheThreeDragons
             this.actionMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.chowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pungToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.congToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.cancelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
-            this.cancelToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.kongToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mahjongToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSeparator = new System.Windows.Forms.ToolStripSeparator();
+            this.ignoreToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.actionMenu.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -45,10 +45,10 @@ namespace TheThreeDragons
             this.actionMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.chowToolStripMenuItem,
             this.pungToolStripMenuItem,
-            this.congToolStripMenuItem,
-            this.cancelToolStripMenuItem,
-            this.toolStripMenuItem1,
-            this.cancelToolStripMenuItem1});
+            this.kongToolStripMenuItem,
+            this.mahjongToolStripMenuItem,
+            this.menuSeparator,
+            this.ignoreToolStripMenuItem});
             this.actionMenu.Name = "actionMenu";
             this.actionMenu.Size = new System.Drawing.Size(116, 120);
             // 
@@ -66,31 +66,31 @@ namespace TheThreeDragons
             this.pungToolStripMenuItem.Text = "Pung";
             this.pungToolStripMenuItem.Click += new System.EventHandler(this.pungToolStripMenuItem_Click);
             // 
-            // congToolStripMenuItem
+            // kongToolStripMenuItem
             // 
-            this.congToolStripMenuItem.Name = "congToolStripMenuItem";
-            this.congToolStripMenuItem.Size = new System.Drawing.Size(115, 22);
-            this.congToolStripMenuItem.Text = "Kong";
-            this.congToolStripMenuItem.Click += new System.EventHandler(this.congToolStripMenuItem_Click);
+            this.kongToolStripMenuItem.Name = "kongToolStripMenuItem";
+            this.kongToolStripMenuItem.Size = new System.Drawing.Size(115, 22);
+            this.kongToolStripMenuItem.Text = "Kong";
+            this.kongToolStripMenuItem.Click += new System.EventHandler(this.kongToolStripMenuItem_Click);
             // 
-            // cancelToolStripMenuItem
+            // mahjongToolStripMenuItem
             // 
-            this.cancelToolStripMenuItem.Name = "cancelToolStripMenuItem";
-            this.cancelToolStripMenuItem.Size = new System.Drawing.Size(115, 22);
-            this.cancelToolStripMenuItem.Text = "Mahjong";
-            this.cancelToolStripMenuItem.Click += new System.EventHandler(this.cancelToolStripMenuItem_Click);
+            this.mahjongToolStripMenuItem.Name = "mahjongToolStripMenuItem";
+            this.mahjongToolStripMenuItem.Size = new System.Drawing.Size(115, 22);
+            this.mahjongToolStripMenuItem.Text = "Mahjong";
+            this.mahjongToolStripMenuItem.Click += new System.EventHandler(this.mahjongToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // menuSeparator
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(112, 6);
+            this.menuSeparator.Name = "menuSeparator";
+            this.menuSeparator.Size = new System.Drawing.Size(112, 6);
             // 
-            // cancelToolStripMenuItem1
+            // ignoreToolStripMenuItem
             // 
-            this.cancelToolStripMenuItem1.Name = "cancelToolStripMenuItem1";
-            this.cancelToolStripMenuItem1.Size = new System.Drawing.Size(115, 22);
-            this.cancelToolStripMenuItem1.Text = "Ignore";
-            this.cancelToolStripMenuItem1.Click += new System.EventHandler(this.cancelToolStripMenuItem1_Click);
+            this.ignoreToolStripMenuItem.Name = "ignoreToolStripMenuItem";
+            this.ignoreToolStripMenuItem.Size = new System.Drawing.Size(115, 22);
+            this.ignoreToolStripMenuItem.Text = "Ignore";
+            this.ignoreToolStripMenuItem.Click += new System.EventHandler(this.ignoreToolStripMenuItem_Click);
             // 
             // ActiveBrickVisualizer
             // 
@@ -108,10 +108,10 @@ namespace TheThreeDragons
         private System.Windows.Forms.ContextMenuStrip actionMenu;
         private System.Windows.Forms.ToolStripMenuItem chowToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pungToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem congToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem cancelToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem cancelToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem kongToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mahjongToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator menuSeparator;
+        private System.Windows.Forms.ToolStripMenuItem ignoreToolStripMenuItem;
 
         #endregion
 

@@ -122,7 +122,7 @@ namespace TheThreeDragons
             OnActiveBrickAction(SimpleCombinationType.Pung, brick, player);
         }
 
-        private void congToolStripMenuItem_Click(object sender, EventArgs e)
+        private void kongToolStripMenuItem_Click(object sender, EventArgs e)
         {
             showMenu = false;
             OnActiveBrickAction(SimpleCombinationType.Kong, brick, player);
@@ -131,7 +131,7 @@ namespace TheThreeDragons
         /// <summary>
         /// The Mahjong item raises "Out".
         /// </summary>
-        private void cancelToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mahjongToolStripMenuItem_Click(object sender, EventArgs e)
         {
             showMenu = false;
             OnActiveBrickAction("Out", brick, player);
@@ -140,7 +140,7 @@ namespace TheThreeDragons
         /// <summary>
         /// The Ignore item raises "Cancel".
         /// </summary>
-        private void cancelToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void ignoreToolStripMenuItem_Click(object sender, EventArgs e)
         {
             showMenu = false;
             OnActiveBrickAction("Cancel", brick, player);

@@ -290,8 +290,8 @@ namespace TheThreeDragons.Tests
         /// </summary>
         protected void AnnAnswers(string item)
         {
-            string field = new Dictionary<string, string> { { "Ignore", "cancelToolStripMenuItem1" }, { "Chow", "chowToolStripMenuItem" },
-                { "Pung", "pungToolStripMenuItem" }, { "Kong", "congToolStripMenuItem" }, { "Mahjong", "cancelToolStripMenuItem" } }[item];
+            string field = new Dictionary<string, string> { { "Ignore", "ignoreToolStripMenuItem" }, { "Chow", "chowToolStripMenuItem" },
+                { "Pung", "pungToolStripMenuItem" }, { "Kong", "kongToolStripMenuItem" }, { "Mahjong", "mahjongToolStripMenuItem" } }[item];
             Thread.Sleep(100);
             Table.Click(Table.Field<ToolStripMenuItem>(form.ActiveBrick, field));
         }

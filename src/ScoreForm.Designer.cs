@@ -29,7 +29,7 @@ namespace TheThreeDragons
             this.scoresCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.player1Page = new System.Windows.Forms.TabPage();
             this.player1Scores = new System.Windows.Forms.ListView();
-            this.p1ComnCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.p1CombCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.p1ScoresCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.player2Page = new System.Windows.Forms.TabPage();
             this.player2Scores = new System.Windows.Forms.ListView();
@@ -119,7 +119,7 @@ namespace TheThreeDragons
             // player1Scores
             // 
             this.player1Scores.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.p1ComnCol,
+            this.p1CombCol,
             this.p1ScoresCol});
             this.player1Scores.FullRowSelect = true;
             this.player1Scores.Location = new System.Drawing.Point(7, 6);
@@ -129,10 +129,10 @@ namespace TheThreeDragons
             this.player1Scores.UseCompatibleStateImageBehavior = false;
             this.player1Scores.View = System.Windows.Forms.View.Details;
             // 
-            // p1ComnCol
+            // p1CombCol
             // 
-            this.p1ComnCol.Text = "Combination";
-            this.p1ComnCol.Width = 175;
+            this.p1CombCol.Text = "Combination";
+            this.p1CombCol.Width = 175;
             // 
             // p1ScoresCol
             // 
@@ -337,7 +337,7 @@ namespace TheThreeDragons
         private ListView player3Scores;
         private Button closeButton;
         private Label label1;
-        private ColumnHeader p1ComnCol;
+        private ColumnHeader p1CombCol;
         private ColumnHeader p1ScoresCol;
         private ColumnHeader p2CombCol;
         private ColumnHeader p2ScoresCol;

@@ -268,7 +268,7 @@ namespace TheThreeDragons
                             }
                             else if (result.Equals("NoCombs"))
                             {
-                                game.getRound().DisposeActiveBrik();
+                                game.getRound().DisposeActiveBrick();
                                 SendToAll(ServerMessages.NoCombinations);
 
                                 if (game.CombinationManager.IsConcealed)

@@ -98,7 +98,7 @@ namespace TheThreeDragons {
 		/// <summary>
 		/// The discard that nobody claimed is done with.
 		/// </summary>
-		public void DisposeActiveBrik() {
+		public void DisposeActiveBrick() {
 			activeBrick.Brick = null;
 			activeBrick.BrickOwner = "";
 		}

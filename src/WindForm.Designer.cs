@@ -51,7 +51,7 @@ namespace TheThreeDragons
             this.Wind_listView.TabIndex = 0;
             this.Wind_listView.TileSize = new System.Drawing.Size(168, 34);
             this.Wind_listView.UseCompatibleStateImageBehavior = false;
-            this.Wind_listView.SelectedIndexChanged += new System.EventHandler(this.listView1_SelectedIndexChanged);
+            this.Wind_listView.SelectedIndexChanged += new System.EventHandler(this.Wind_listView_SelectedIndexChanged);
             // 
             // PlayerName
             // 

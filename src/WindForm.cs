@@ -19,7 +19,7 @@ namespace TheThreeDragons
 
         }
 
-        private void listView1_SelectedIndexChanged(object sender, EventArgs e)
+        private void Wind_listView_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }

@@ -260,19 +260,19 @@ namespace TheThreeDragons {
         private String processMultipleChow(List<List<Int32>> chows, String playerName) {
             // The copy is taken before any tiles are removed, so the chow indices from checkChow
             // map straight onto it.
-            PlayerSet playerNameAssoc = game.getRound().GetPlayerSet(playerName).Copy("tmp", "tmp");
+            PlayerSet handCopy = game.getRound().GetPlayerSet(playerName).Copy("tmp", "tmp");
             String result = "";
-            Int32 foo = 0;
+            Int32 optionIndex = 0;
             foreach(List<Int32> chow in chows) {
-                if(foo == 0) {
+                if(optionIndex == 0) {
                     result += activeBrick.ToString();
                 } else {
                     result += Separator.Normal + activeBrick.ToString();
                 }
                 foreach(Int32 item in chow) {
-                    result += Separator.Inner + playerNameAssoc.GameBricks.Bricks[item];
+                    result += Separator.Inner + handCopy.GameBricks.Bricks[item];
                 }
-                ++foo;
+                ++optionIndex;
             }
             return result;
         }
@@ -405,7 +405,7 @@ namespace TheThreeDragons {
             // check kongs
             if(playerSet.GameBricks.Bricks.Count > 1) {
                 PlayerSet WithoutKong = playerSet.Copy("tmp", "tmp");
-                List<Int32> k = new List<Int32>();
+                List<Int32> k;
                 Int32 i = 0, pos = 0;
                 Brick b;
                 // At least four tiles must remain for a kong: the anchor plus three matches.
@@ -454,7 +454,7 @@ namespace TheThreeDragons {
             // check pungs
             if(playerSet.GameBricks.Bricks.Count > 1) {
                 PlayerSet WithoutPung = playerSet.Copy("tmp", "tmp");
-                List<Int32> k = new List<Int32>();
+                List<Int32> k;
                 Int32 i = 0, pos = 0;
                 Brick b;
                 // At least three tiles must remain for a pung: the anchor plus two matches.
@@ -497,7 +497,7 @@ namespace TheThreeDragons {
             // check pairs
             if(playerSet.GameBricks.Bricks.Count > 1) {
                 PlayerSet WithoutPair = playerSet.Copy("tmp", "tmp");
-                List<Int32> k = new List<Int32>();
+                List<Int32> k;
                 Int32 i = 0, pos = 0;
                 Brick b;
                 // At least two tiles must remain for a pair.
@@ -540,7 +540,7 @@ namespace TheThreeDragons {
             // check chows
             if(playerSet.GameBricks.Bricks.Count > 1) {
                 PlayerSet WithoutChow = playerSet.Copy("tmp", "tmp");
-                List<Int32> k = new List<Int32>();
+                List<Int32> k;
                 Int32 i = 0, pos = 0;
                 Brick b;
                 // Only the first run checkChow offers is taken. Other runs using the same tile are
@@ -550,8 +550,7 @@ namespace TheThreeDragons {
                     if(WithoutChow.GameBricks.Bricks.Contains(b)) {
                         pos = WithoutChow.GameBricks.Bricks.IndexOf(b);
                         WithoutChow.GameBricks.Bricks.RemoveAt(pos);
-                        List<List<Int32>> chows = new List<List<Int32>>();
-                        chows = checkChow(WithoutChow, b, true);
+                        List<List<Int32>> chows = checkChow(WithoutChow, b, true);
                         if(chows == null) {
                             k = null;
                         } else if(chows.Count > 0) {
@@ -605,24 +604,24 @@ namespace TheThreeDragons {
             nameScansResult.Add(name, new ScansResult());
             switch(type) {
                 case "Kong":
-                    List<Int32> i = new List<Int32>();
-                    PlayerSet we = ps.Copy("kong", "kong");
+                    List<Int32> kong;
+                    PlayerSet withoutKong = ps.Copy("kong", "kong");
                     // Stops at the first tile that has three matching tiles. At most one kong is
                     // declared per call.
                     foreach(Brick b in ps.GameBricks.Bricks) {
-                        if(we.GameBricks.Bricks.Contains(b)) {
+                        if(withoutKong.GameBricks.Bricks.Contains(b)) {
                             // The anchor's position is taken in the real hand before removal, and
                             // that is the index stored first. Because the removal shifts later
                             // tiles, the other three indices are relative to the copy.
                             Int32 pos = ps.GameBricks.Bricks.IndexOf(b);
-                            we.GameBricks.Bricks.Remove(b);
-                            i = checkKong(we, b, true);
-                            if(i != null) {
-                                i.Insert(0, pos);
-                                nameScansResult[name].Kongs.Add(i);
+                            withoutKong.GameBricks.Bricks.Remove(b);
+                            kong = checkKong(withoutKong, b, true);
+                            if(kong != null) {
+                                kong.Insert(0, pos);
+                                nameScansResult[name].Kongs.Add(kong);
                                 break;
                             }
-                            we.GameBricks.Bricks.Insert(pos, b);
+                            withoutKong.GameBricks.Bricks.Insert(pos, b);
                         }
                     }
                     if(nameScansResult[name] == null) {
@@ -716,17 +715,15 @@ namespace TheThreeDragons {
             if(playerName.Equals("")) {
                 return result;
             }
-            PlayerSet w = game.getRound().GetPlayerSet(playerName);
+            PlayerSet winnerSet = game.getRound().GetPlayerSet(playerName);
             // set their combinations
-            foreach(List<Int32> p in nameScansResult[playerName].Kongs) {
-                List<Int32> usedForCombination = p;
+            foreach(List<Int32> usedForCombination in nameScansResult[playerName].Kongs) {
                 List<Brick> combBricks = new List<Brick>();
                 usedForCombination.Sort();
                 usedForCombination.Reverse();
-                foreach(Int32 l in usedForCombination) {
-                    Int32 pos = l;
-                    combBricks.Add(w.GameBricks.Bricks[pos]);
-                    w.GameBricks.Bricks.RemoveAt(pos);
+                foreach(Int32 pos in usedForCombination) {
+                    combBricks.Add(winnerSet.GameBricks.Bricks[pos]);
+                    winnerSet.GameBricks.Bricks.RemoveAt(pos);
                 }
                 if(combBricks.Count == 4) {
                     Int32 score = 0, scoreModifier = 0;
@@ -740,15 +737,13 @@ namespace TheThreeDragons {
                     game.getRound().GetPlayerSet(playerName).ClosedCombinations.Add(comb);
                 }
             }
-            foreach(List<Int32> p in nameScansResult[playerName].Pungs) {
-                List<Int32> usedForCombination = p;
+            foreach(List<Int32> usedForCombination in nameScansResult[playerName].Pungs) {
                 List<Brick> combBricks = new List<Brick>();
                 usedForCombination.Sort();
                 usedForCombination.Reverse();
-                foreach(Int32 l in usedForCombination) {
-                    Int32 pos = l;
-                    combBricks.Add(w.GameBricks.Bricks[pos]);
-                    w.GameBricks.Bricks.RemoveAt(pos);
+                foreach(Int32 pos in usedForCombination) {
+                    combBricks.Add(winnerSet.GameBricks.Bricks[pos]);
+                    winnerSet.GameBricks.Bricks.RemoveAt(pos);
                 }
                 if(combBricks.Count == 3) {
                     Int32 score = 0, scoreModifier = 0;
@@ -762,15 +757,13 @@ namespace TheThreeDragons {
                     game.getRound().GetPlayerSet(playerName).ClosedCombinations.Add(comb);
                 }
             }
-            foreach(List<Int32> p in nameScansResult[playerName].Pairs) {
-                List<Int32> usedForCombination = p;
+            foreach(List<Int32> usedForCombination in nameScansResult[playerName].Pairs) {
                 List<Brick> combBricks = new List<Brick>();
                 usedForCombination.Sort();
                 usedForCombination.Reverse();
-                foreach(Int32 l in usedForCombination) {
-                    Int32 pos = l;
-                    combBricks.Add(w.GameBricks.Bricks[pos]);
-                    w.GameBricks.Bricks.RemoveAt(pos);
+                foreach(Int32 pos in usedForCombination) {
+                    combBricks.Add(winnerSet.GameBricks.Bricks[pos]);
+                    winnerSet.GameBricks.Bricks.RemoveAt(pos);
                 }
                 if(combBricks.Count == 2) {
                     Int32 score = 0, scoreModifier = 0;
@@ -784,15 +777,13 @@ namespace TheThreeDragons {
                     game.getRound().GetPlayerSet(playerName).ClosedCombinations.Add(comb);
                 }
             }
-            foreach(List<Int32> p in nameScansResult[playerName].Chows) {
-                List<Int32> usedForCombination = p;
+            foreach(List<Int32> usedForCombination in nameScansResult[playerName].Chows) {
                 List<Brick> combBricks = new List<Brick>();
                 usedForCombination.Sort();
                 usedForCombination.Reverse();
-                foreach(Int32 l in usedForCombination) {
-                    Int32 pos = l;
-                    combBricks.Add(w.GameBricks.Bricks[pos]);
-                    w.GameBricks.Bricks.RemoveAt(pos);
+                foreach(Int32 pos in usedForCombination) {
+                    combBricks.Add(winnerSet.GameBricks.Bricks[pos]);
+                    winnerSet.GameBricks.Bricks.RemoveAt(pos);
                 }
                 if(combBricks.Count == 3) {
                     Int32 score = 0, scoreModifier = 0;
@@ -1419,8 +1410,7 @@ namespace TheThreeDragons {
                     Int32 position = TmpPlayerSet.GameBricks.Bricks.IndexOf(b);
                     TmpPlayerSet.GameBricks.Bricks.Remove(b);
                     previousInternalKongs.Clear();
-                    List<Int32> currentKongs = new List<Int32>();
-                    currentKongs = checkKong(TmpPlayerSet, b, true);
+                    List<Int32> currentKongs = checkKong(TmpPlayerSet, b, true);
                     if(currentKongs != null) {
                         previousInternalKongs.Add(currentKongs);
                     }
@@ -1479,8 +1469,7 @@ namespace TheThreeDragons {
                     Int32 position = TmpPlayerSet.GameBricks.Bricks.IndexOf(b);
                     TmpPlayerSet.GameBricks.Bricks.RemoveAt(position);
                     previousInternalPungs.Clear();
-                    List<Int32> currentPungs = new List<Int32>();
-                    currentPungs = checkPung(TmpPlayerSet, b, true);
+                    List<Int32> currentPungs = checkPung(TmpPlayerSet, b, true);
                     if(currentPungs != null) {
                         previousInternalPungs.Add(currentPungs);
                     }
@@ -1534,8 +1523,7 @@ namespace TheThreeDragons {
                     Int32 position = TmpPlayerSet.GameBricks.Bricks.IndexOf(b);
                     TmpPlayerSet.GameBricks.Bricks.RemoveAt(position);
                     previousInternalPairs.Clear();
-                    List<Int32> currentPairs = new List<Int32>();
-                    currentPairs = checkPair(TmpPlayerSet, b);
+                    List<Int32> currentPairs = checkPair(TmpPlayerSet, b);
                     if(currentPairs != null) {
                         previousInternalPairs.Add(currentPairs);
                     }
@@ -1590,8 +1578,7 @@ namespace TheThreeDragons {
                     Int32 position = TmpPlayerSet.GameBricks.Bricks.IndexOf(b);
                     TmpPlayerSet.GameBricks.Bricks.RemoveAt(position);
                     previousInternalChows.Clear();
-                    List<List<Int32>> currentChows = new List<List<Int32>>();
-                    currentChows = checkChow(TmpPlayerSet, b, true);
+                    List<List<Int32>> currentChows = checkChow(TmpPlayerSet, b, true);
                     if(currentChows != null) {
                         foreach(List<Int32> item in currentChows) {
                             previousInternalChows.Add(item);

@@ -61,12 +61,9 @@ namespace TheThreeDragons
             {
                 if (!online)
                     return;
-                TcpClient c = null;
                 try
                 {
-                    c = server.AcceptTcpClient();
-                    BackForth tmp = new BackForth(c);
-
+                    new BackForth(server.AcceptTcpClient());
                 }
                 catch
                 {

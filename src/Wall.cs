@@ -29,15 +29,15 @@ namespace TheThreeDragons {
 			}
 
 			Random rnd = new Random();
-			// i1 tracks the remaining count, so each draw picks from 0 to count-1; a draw is
+			// remaining tracks the count left, so each draw picks from 0 to count-1; a draw is
 			// repeated only if it falls out of range.
-			int i1 = 136;
+			int remaining = 136;
 			while (temp.Count > 0) {
-				int rInt = rnd.Next() % i1;
+				int rInt = rnd.Next() % remaining;
 				if (temp.Count > rInt) {
 					bricks.Add(temp[rInt]);
 					temp.RemoveAt(rInt);
-					i1--;
+					remaining--;
 				}
 			}
 			
@@ -65,13 +65,13 @@ namespace TheThreeDragons {
 			}
 
 			Random rnd = new Random();
-			int i1 = 136;
+			int remaining = 136;
 			while (temp.Count > 0) {
-				int rInt = rnd.Next() % i1;
+				int rInt = rnd.Next() % remaining;
 				if (temp.Count > rInt) {
 					bricks.Add(temp[rInt]);
 					temp.RemoveAt(rInt);
-					i1--;
+					remaining--;
 				}
 			}
 			bricks[4] = new DotBrick(1);

@@ -389,7 +389,7 @@ namespace TheThreeDragons
 			Dictionary<string, List< List< Brick > > > nameBrick = new
 				Dictionary<string, List< List<Brick> > >();
 			// ключ - позиция за визуализация, стойност - име на play-ър
-			Dictionary<int, string> nameToBricks = new Dictionary<int, string>();
+			Dictionary<int, string> positionToName = new Dictionary<int, string>();
 			List<List<string>> rows = new List<List<string>>(4);
 			
 			int k = 0;
@@ -457,25 +457,25 @@ namespace TheThreeDragons
 			foreach (string key in keys) {
 				// Positions rotate so this player gets 0. With myPos 2, the names at 0, 1, 2, 3
 				// land at 2, 3, 0, 1.
-				nameToBricks.Add(Recalc(keys.IndexOf(key), myPos), key);
+				positionToName.Add(Recalc(keys.IndexOf(key), myPos), key);
 			}
 			
 
 			List<string> dirs = new List<string>();
-			List< List<Brick>> f1 = new List< List<Brick> >();
-			List< List<Brick>> f2 = new List< List<Brick> >();
+			List< List<Brick>> gameBricks = new List< List<Brick> >();
+			List< List<Brick>> openBricks = new List< List<Brick> >();
 			keys = new List<string>();
 			// Reads positions 0 to count-1, so every one of them must be filled; that holds with
 			// four players that include this one.
-			for (int i = 0; i<nameToBricks.Values.Count; i++) keys.Add(nameToBricks[i]);
+			for (int i = 0; i<positionToName.Values.Count; i++) keys.Add(positionToName[i]);
 			
 			foreach  (string key in keys) {
 				dirs.Add(nameDir[key]);
-				f1.Add(nameBrick[key][0]);
-				f2.Add(nameBrick[key][1]);
+				gameBricks.Add(nameBrick[key][0]);
+				openBricks.Add(nameBrick[key][1]);
 			}
 			
-			formManager.ShowPlayerSets(keys, dirs, f1, f2);
+			formManager.ShowPlayerSets(keys, dirs, gameBricks, openBricks);
 		}
 		
 		/* метод който рекалкулира масива от имена за визуализации
@@ -511,20 +511,20 @@ namespace TheThreeDragons
 				Dictionary<string, Dictionary<string, string> >();
 			
 			StringTokenizer t;
-			string toCalc;
+			string playerName;
 			Dictionary<string, string> dic;
 			string key;
-			int isKey;
+			int pass;
 			foreach (string sc in scores) {
 				t = new StringTokenizer(sc, Separator.Inner);
-				toCalc = "";
+				playerName = "";
 				dic = new Dictionary<string, string>();
-				isKey = 0;
+				pass = 0;
 				while (t.HasMoreTokens()) {
 					// Only the first token is the name; after it, each pass reads a key and its
 					// value.
-					if (isKey == 0) {
-						toCalc = t.NextToken();
+					if (pass == 0) {
+						playerName = t.NextToken();
 					}
 					else {
 						key = t.NextToken();
@@ -532,12 +532,12 @@ namespace TheThreeDragons
 						if (t.HasMoreTokens())
 							dic.Add(key, t.NextToken());
 					}
-					isKey++;
+					pass++;
 				}
 				
 				// A repeated player name makes Add throw ArgumentException, which AcceptData
 				// catches.
-				roundScores.Add (toCalc, dic);
+				roundScores.Add (playerName, dic);
 			}
 
 

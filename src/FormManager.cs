@@ -173,10 +173,10 @@ namespace TheThreeDragons {
 		public void ShowPlayerSets(List<string> _names, List<string> _winds, List<List<Brick>> _gameBricks, List<List<Brick>> _openBricks) {
 			if (mainForm.InvokeRequired) mainForm.Invoke(new MethodInvoker(() => {
 				int i = 0;
-				bool b = false;
+				bool opened = false;
 				foreach (PlayerSetVisualizer psv in mainForm.Sets) {
-					if (i == 0) b = true; else b = false;
-					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, b);
+					if (i == 0) opened = true; else opened = false;
+					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, opened);
 					i++;
 				}
 				// The score table's tabs take the seats' names.
@@ -188,10 +188,10 @@ namespace TheThreeDragons {
 			}));
 			else {
 				int i = 0;
-				bool b = false;
+				bool opened = false;
 				foreach (PlayerSetVisualizer psv in mainForm.Sets) {
-					if (i == 0) b = true; else b = false;
-					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, b);
+					if (i == 0) opened = true; else opened = false;
+					psv.SetData(_gameBricks[i], _openBricks[i], _names[i], _winds[i], false, opened);
 					i++;
 				}
 				List<string> names = new List<string>();
@@ -387,12 +387,12 @@ namespace TheThreeDragons {
 			windForm.RollDone(data);
 			}
 
-		public void ShowErrorBox(string p) {
+		public void ShowErrorBox(string message) {
 			if (mainForm.InvokeRequired) mainForm.Invoke(new MethodInvoker(() => {
-				MessageBox.Show(p, "Error");
+				MessageBox.Show(message, "Error");
 			}));
 			else {
-				MessageBox.Show(p, "Error");
+				MessageBox.Show(message, "Error");
 
 			}
 		}

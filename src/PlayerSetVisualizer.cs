@@ -527,21 +527,21 @@ namespace TheThreeDragons
         ///<summary>Двигать список открытых фишек вперед или назад</summary>
         private void MoveOpenBricks(bool forward)
         {
-            // or[0] and the last element are taken as the leftmost and rightmost views, which
-            // relies on the order the controls were added. An empty upper row makes the indexing
-            // below throw.
-            List<BrickView> or = GetOpenBrickViews();
+            // openViews[0] and the last element are taken as the leftmost and rightmost views,
+            // which relies on the order the controls were added. An empty upper row makes the
+            // indexing below throw.
+            List<BrickView> openViews = GetOpenBrickViews();
             int offset;
             if (forward)
                 offset = -x_z * 2;
             else
                 offset = x_z * 2;
-            foreach (BrickView bw in or)
+            foreach (BrickView bw in openViews)
             {
                 bw.Location = new Point(bw.Location.X + offset, bw.Location.Y);
             }
             // The backward button is shown while the first tile is scrolled past the left edge.
-            if (or[0].Location.X < 0)
+            if (openViews[0].Location.X < 0)
             {
                 if (!backwardButton.Visible)
                     backwardButton.Visible = true;
@@ -551,7 +551,7 @@ namespace TheThreeDragons
                 if (backwardButton.Visible)
                     backwardButton.Visible = false;
             }
-            if (or[or.Count - 1].Location.X + X > picture.Width)
+            if (openViews[openViews.Count - 1].Location.X + X > picture.Width)
             {
                 if (!forwardButton.Visible)
                     forwardButton.Visible = true;

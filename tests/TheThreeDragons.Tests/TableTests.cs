@@ -9,7 +9,7 @@ using Xunit;
 namespace TheThreeDragons.Tests
 {
     /// <summary>
-    /// The jobs of the game as a player runs them: the MainForm's player Ann plays through the
+    /// The game as it is played: the MainForm's player Ann plays through the
     /// windows, bots play the other seats over the network.
     /// </summary>
     public class TableTests : NetworkGame

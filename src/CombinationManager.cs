@@ -38,35 +38,35 @@ namespace TheThreeDragons {
             public void Reform() {
                 // Calling this twice on the same entries shifts them twice, so callers run it only
                 // after a fresh batch of entries has been added.
-                Int32 min;
+                Int32 anchor;
                 foreach(List<Int32> item in kongs) {
-                    min = item[0];
+                    anchor = item[0];
                     for(Int32 i = 1; i < item.Count; ++i) {
-                        if(item[i] >= min) {
+                        if(item[i] >= anchor) {
                             ++item[i];
                         }
                     }
                 }
                 foreach(List<Int32> item in pungs) {
-                    min = item[0];
+                    anchor = item[0];
                     for(Int32 i = 1; i < item.Count; ++i) {
-                        if(item[i] >= min) {
+                        if(item[i] >= anchor) {
                             ++item[i];
                         }
                     }
                 }
                 foreach(List<Int32> item in pairs) {
-                    min = item[0];
+                    anchor = item[0];
                     for(Int32 i = 1; i < item.Count; ++i) {
-                        if(item[i] >= min) {
+                        if(item[i] >= anchor) {
                             ++item[i];
                         }
                     }
                 }
                 foreach(List<Int32> item in chows) {
-                    min = item[0];
+                    anchor = item[0];
                     for(Int32 i = 1; i < item.Count; ++i) {
-                        if(item[i] >= min) {
+                        if(item[i] >= anchor) {
                             ++item[i];
                         }
                     }

@@ -36,8 +36,7 @@ namespace TheThreeDragons
 			
 			// създаваме обекти тип Player
 			foreach (string nm in names) {
-				Player p = new Player(nm);
-				players.Add(p);
+				players.Add(new Player(nm));
 			}
 			
 			// създаме списък с всички rounds
@@ -62,9 +61,9 @@ namespace TheThreeDragons
 				Random rn = new Random();
 				// Next() is never negative, so the remainder is 0 to 3 and picks one of four
 				// winds.
-				int enumerator = rn.Next() % 4;
+				int windIndex = rn.Next() % 4;
 				string start_wind;
-				switch (enumerator) {
+				switch (windIndex) {
 					case 0:
 						start_wind = WindDirection.East;
 						break;

@@ -71,31 +71,30 @@ namespace TheThreeDragons
 		///<summary>Установить новые значения и открыть\закрыть</summary>
 		public void SetData(PlayerSet plset, bool _op, bool _act)
         {
-            // These locals hide the fields of the same name. The fields are only replaced by the
-            // private SetData overload called below.
-            List<Brick> FirstRow = plset.GameBricks.Bricks;
-            List<Brick> SecondRow = new List<Brick>();
+            // The fields are only replaced by the private SetData overload called below.
+            List<Brick> firstRow = plset.GameBricks.Bricks;
+            List<Brick> secondRow = new List<Brick>();
             foreach (SimpleCombination s in plset.OpenCombinations)
                 foreach (Brick b in s.Bricks)
-                    SecondRow.Add(b);
+                    secondRow.Add(b);
             this.Player = plset.PlayerName;
             Wind = plset.Wind;
             // Player and Wind are set before drawing. The redraw then replaces every tile view, so
             // the new opened and active flags reach each view through GetImage.
-            SetData(FirstRow, SecondRow, _op, _act);
+            SetData(firstRow, secondRow, _op, _act);
         }
 
         public void SetData(PlayerSet plset)
         {
-            List<Brick> FirstRow = plset.GameBricks.Bricks;
-            List<Brick> SecondRow = new List<Brick>();
+            List<Brick> firstRow = plset.GameBricks.Bricks;
+            List<Brick> secondRow = new List<Brick>();
             foreach (SimpleCombination s in plset.OpenCombinations)
                 foreach (Brick b in s.Bricks)
-                    SecondRow.Add(b);
+                    secondRow.Add(b);
             this.Player = plset.PlayerName;
             Wind = plset.Wind;
             // The opened and active flags keep their current values here.
-            SetData(FirstRow, SecondRow);
+            SetData(firstRow, secondRow);
         }
 
         public void SetData(List<Brick> _fr, List<Brick> _sr, string _player, string _wind)
